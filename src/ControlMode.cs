@@ -1,0 +1,7 @@
+/// <summary>
+/// The explicit values start at 1, so a default of 0 matches neither member.
+/// </summary>
+public enum ControlMode {
+	simple = 1,
+	touch = 2,
+}
