@@ -31,9 +31,8 @@ public class UIVehicleSelection : MonoBehaviour {
 	}
 
 	public void Right(){
-		// Upper bound is 4, so Bikes needs at least five entries and any sixth is never reached
-		// this way.
-		if(CurrentlyActive < 4){
+		// Stops at the last bike.
+		if(CurrentlyActive < Bikes.Length - 1){
 			Bikes [CurrentlyActive].SetActive (false);
 			CurrentlyActive ++;
 			Bikes [CurrentlyActive].SetActive (true);
