@@ -23,6 +23,7 @@ public class JobTests : PlayerTest {
 		Assert.Null (Find ("GamePanel"));
 		Run ("send MainMenu OnNoClick");
 		Assert.Null (Find ("ExitPanel"));
+		Assert.NotNull (Find ("GamePanel"));
 		Run ("key Escape");
 		Assert.NotNull (Find ("ExitPanel"));
 		Run ("send MainMenu OnMoreGamesClick", "send MainMenu OnRemoveAdsClick");
