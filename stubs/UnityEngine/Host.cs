@@ -107,8 +107,9 @@ namespace UnityEngine {
 		public static void LoadLevel (int index) => Host.pending = index;
 
 		public static void LoadLevel (string name) {
-			if (Host.IndexOf (name) < 0) Debug.LogError ("Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
-			else Host.pending = Host.IndexOf (name);
+			int index = Host.IndexOf (name);
+			if (index < 0) Debug.LogError ("Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
+			else Host.pending = index;
 		}
 
 		public static void OpenURL (string url) => Console.WriteLine ("open " + url);
