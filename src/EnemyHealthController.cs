@@ -202,7 +202,7 @@ public class EnemyHealthController : MonoBehaviour {
 			}
 
 
-			for(int i = 0 ; i < fire.Length - 1;i++)
+			for(int i = 0 ; i < fire.Length;i++)
 			{
 				fire[i].SetActive(true);
 			}

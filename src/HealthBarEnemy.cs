@@ -37,7 +37,7 @@ public class HealthBarEnemy : MonoBehaviour {
 		
 		transform.position = pos;
 		
-		GUI.BeginGroup (new Rect(pos.x , pos.y - 2, size.x, size.y));
+		GUI.BeginGroup (new Rect(pos.x , Screen.height - pos.y - 2, size.x, size.y));
 		
 		GUI.Box (new Rect (0,0, size.x, size.y), progressBarEmpty);
 		

@@ -59,7 +59,7 @@ public class HittingController : MonoBehaviour {
 				
 				anim.SetBool("OldCarAnim",true);
 
-				for(int i = 0 ; i < fire.Length - 1;i++)
+				for(int i = 0 ; i < fire.Length;i++)
 				{
 					fire[i].SetActive(true);
 				}
