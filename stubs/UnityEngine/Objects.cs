@@ -177,9 +177,9 @@ namespace UnityEngine {
 
 	public class AudioSource : Component { }
 
+	/// <summary>Plays nothing, so the parameters that scripts set are not kept.</summary>
 	public class Animator : Component {
-		readonly Dictionary<string, bool> bools = new Dictionary<string, bool> ();
-		public void SetBool (string name, bool value) => bools[name] = value;
+		public void SetBool (string name, bool value) { }
 	}
 
 	public class Camera : Component {
