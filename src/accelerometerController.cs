@@ -9,7 +9,7 @@ public class accelerometerController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Only the device tilt on x is used; the z part is built but dropped.
-		VehicleControl.steerAmount = new Vector2(Input.acceleration.x,  -Input.acceleration.z).x;
+		// Only the device tilt on x is used.
+		VehicleControl.steerAmount = Input.acceleration.x;
 	}
 }
