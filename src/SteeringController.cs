@@ -32,13 +32,11 @@ public class SteeringController : MonoBehaviour {
 	/// Positions are laid out for an 800 by 480 screen and scaled; at 1600 wide, getX(40) gives 80.
 	/// </summary>
 	private float getX(float valX){
-		float dx=valX/800;
-		return dx*Screen.width;
+		return valX/800*Screen.width;
 	}
 	
 	private float getY(float valY){
-		float dy=valY/480f;
-		return dy*Screen.height;
+		return valY/480f*Screen.height;
 	}
 
 	void Pause(bool val){
@@ -63,13 +61,10 @@ public class SteeringController : MonoBehaviour {
 
 	void Update () {
 
-		float full = getRotation ();
 		VehicleControl.steerAmount = getRotation ();
 
 		if (isPaused == false) {
-			Ray ray;
 			int n = Input.touchCount;
-			ray = orthoCamera.ScreenPointToRay (Input.mousePosition);
 
 			// In the editor, the Horizontal axis adds 8 degrees per frame at full input, ahead of
 			// the mouse.
@@ -101,7 +96,6 @@ public class SteeringController : MonoBehaviour {
 				}
 				for (int i = 0; i < Input.touchCount; i++) {
 					Touch t = Input.GetTouch (i);
-					ray = orthoCamera.ScreenPointToRay (t.position);
 					if (t.phase == TouchPhase.Began && isInBounds (t.position)) {
 						OnDown (t.position);
 						// Only the finger that started inside the wheel may drag or release it.
@@ -195,7 +189,7 @@ public class SteeringController : MonoBehaviour {
 		float xDiff = p2.x - p1.x;
 		float yDiff = p2.y - p1.y;
 		// Returns degrees in -180..180.
-		return Mathf.Atan2(yDiff,xDiff) * 180 / Mathf.PI;
+		return Mathf.Atan2(yDiff,xDiff) * Mathf.Rad2Deg;
 	}
 
 	void OnGUI () {

@@ -184,7 +184,6 @@ namespace UnityEngine {
 
 	public class Camera : Component {
 		public static Camera main => GameObject.FindWithTag ("MainCamera")?.GetComponent<Camera> ();
-		public Ray ScreenPointToRay (Vector3 position) => new Ray ();
 		/// <summary>No projection here: world and screen points are the same.</summary>
 		public Vector3 WorldToScreenPoint (Vector3 position) => position;
 	}

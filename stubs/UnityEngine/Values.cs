@@ -27,8 +27,6 @@ namespace UnityEngine {
 		public Color (float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 	}
 
-	public struct Ray { }
-
 	public struct RaycastHit { }
 
 	public struct Touch {
@@ -44,7 +42,7 @@ namespace UnityEngine {
 	public enum RuntimePlatform { OSXEditor, WindowsEditor, Android }
 
 	public static class Mathf {
-		public const float PI = (float) Math.PI;
+		public const float Rad2Deg = (float) (180 / Math.PI);
 		public static float Abs (float f) => Math.Abs (f);
 		public static float Atan2 (float y, float x) => (float) Math.Atan2 (y, x);
 		public static float Clamp (float value, float min, float max) => Math.Clamp (value, min, max);
