@@ -95,8 +95,6 @@ public class EnemyHealthController : MonoBehaviour {
 		
 		anim.SetBool ("destroy2", false);
 		
-		Vector3 scale = new Vector3(0,healthBar.transform.localScale.y,healthBar.transform.localScale.z);
-
 		// Health at zero or below means destruction. The matching destroy flag lets each branch
 		// run only once, so Finish starts once per enemy.
 		if (healthBar.transform.localScale.x <= 0) {
