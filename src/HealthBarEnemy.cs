@@ -33,11 +33,11 @@ public class HealthBarEnemy : MonoBehaviour {
 		
 		InitStyles ();
 		
-		Vector3 pos = Camera.main.WorldToScreenPoint (target.transform.position);
+		Vector3 screenPoint = Camera.main.WorldToScreenPoint (target.transform.position);
 		
-		transform.position = pos;
+		transform.position = screenPoint;
 		
-		GUI.BeginGroup (new Rect(pos.x , Screen.height - pos.y - 2, size.x, size.y));
+		GUI.BeginGroup (new Rect(screenPoint.x , Screen.height - screenPoint.y - 2, size.x, size.y));
 		
 		GUI.Box (new Rect (0,0, size.x, size.y), progressBarEmpty);
 		
