@@ -5,10 +5,10 @@ using UnityEngine;
 /// </summary>
 public class GamePlayValues : MonoBehaviour {
 
-	public static bool isSteeringConrtol = true;
+	public static bool isSteeringControl = true;
 
-	public static bool isButtonsConrtol;
-	public static bool isAccelerometerConrtol;
+	public static bool isButtonsControl;
+	public static bool isAccelerometerControl;
 
 	public static bool isMusicOn = true;
 

@@ -171,9 +171,9 @@ public class UINController : MonoBehaviour {
 	
 	public void OnButtonControlClick()
 	{
-		GamePlayValues.isButtonsConrtol = true;
-		GamePlayValues.isSteeringConrtol = false;
-		GamePlayValues.isAccelerometerConrtol = false;
+		GamePlayValues.isButtonsControl = true;
+		GamePlayValues.isSteeringControl = false;
+		GamePlayValues.isAccelerometerControl = false;
 		
 		Right.gameObject.SetActive(true);
 		Left.gameObject.SetActive(true);
@@ -190,9 +190,9 @@ public class UINController : MonoBehaviour {
 	
 	public void OnSteeringControlClick()
 	{
-		GamePlayValues.isButtonsConrtol = false;
-		GamePlayValues.isSteeringConrtol = true;
-		GamePlayValues.isAccelerometerConrtol = false;
+		GamePlayValues.isButtonsControl = false;
+		GamePlayValues.isSteeringControl = true;
+		GamePlayValues.isAccelerometerControl = false;
 		
 		Right.gameObject.SetActive(false);
 		Left.gameObject.SetActive(false);
@@ -209,9 +209,9 @@ public class UINController : MonoBehaviour {
 	public void OnAccelerometerControlClick()
 	{
 		
-		GamePlayValues.isButtonsConrtol = false;
-		GamePlayValues.isSteeringConrtol = false;
-		GamePlayValues.isAccelerometerConrtol = true;
+		GamePlayValues.isButtonsControl = false;
+		GamePlayValues.isSteeringControl = false;
+		GamePlayValues.isAccelerometerControl = true;
 		
 		Right.gameObject.SetActive(false);
 		Left.gameObject.SetActive(false);

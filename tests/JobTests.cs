@@ -253,7 +253,7 @@ public class JobTests : PlayerTest {
 		Assert.NotNull (Find ("TurnRight"));
 		Assert.Null (Find ("Tilt"));
 		Assert.False (Get<Button> ("Buttons").interactable);
-		Assert.True (GamePlayValues.isButtonsConrtol);
+		Assert.True (GamePlayValues.isButtonsControl);
 	}
 
 	[Fact]
